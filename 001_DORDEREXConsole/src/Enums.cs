@@ -1,8 +1,5 @@
 namespace DORDEREX.Console
 {
-    /// <summary>
-    /// Binary has no mapping in GetPropertyType and falls to its default.
-    /// </summary>
     internal enum ColumnType { BigInt, Binary, Bit, Char, Date, DateTime, DateTime2, DateTimeOffset, Decimal, DoublePrecision, Float, Image, Int, Money, nChar, nText, Numeric, nVarchar, Real, SmallDateTime, SmallInt, SmallMoney, Text, Time, Timestamp, TinyInt, UniqueIdentifier, VarBinary, VarChar, Xml }
 
     internal enum ConstraintType { ForeignKey, PrimaryKey, Unique }

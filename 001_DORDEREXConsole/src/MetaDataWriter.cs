@@ -132,8 +132,8 @@ namespace DORDEREX.Console
             foreach (var item in LowercaseWords)
             {
                 // The replacement is the list entry itself, so a match in any case is rewritten to
-                // the spelling stored in the list.
-                outValue = Regex.Replace(outValue, item + " ", item + " ", RegexOptions.IgnoreCase);
+                // the spelling stored in the list. Only whole words match.
+                outValue = Regex.Replace(outValue, "(?<=^| )" + item + " ", item + " ", RegexOptions.IgnoreCase);
             }
             return outValue.TrimEnd();
         }
@@ -148,6 +148,7 @@ namespace DORDEREX.Console
             switch (ct)
             {
                 case ColumnType.BigInt: return "Int64";
+                case ColumnType.Binary: return "Byte[]";
                 case ColumnType.Bit: return "Boolean";
                 case ColumnType.Char: return "String";
                 case ColumnType.Date: return "DateTime";
@@ -176,8 +177,7 @@ namespace DORDEREX.Console
                 case ColumnType.VarChar: return "String";
                 case ColumnType.VarBinary: return "Byte[]";
                 case ColumnType.Xml: return "String";
-                // Unmapped types, Binary among them, produce "???", which will not compile in the
-                // generated file.
+                // Unmapped types produce "???", which will not compile in the generated file.
                 default: return "???";
             }
         }
@@ -189,9 +189,8 @@ namespace DORDEREX.Console
 		/// <returns>System.String.</returns>
         protected string GetRemoveWordsAny(string inValue)
         {
-            // Removal is case-sensitive and exact per word, and Except also drops repeated words,
-            // so "Id Id" becomes "Id".
-            return string.Join(" ", inValue.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Except(RemoveWordsAny));
+            // Removal is case-sensitive and exact per word; words not in the list all stay.
+            return string.Join(" ", inValue.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Where(x => !RemoveWordsAny.Contains(x)));
         }
 
         /// <summary>
@@ -207,9 +206,9 @@ namespace DORDEREX.Console
             {
                 if (string.Compare(firstWord, item, StringComparison.OrdinalIgnoreCase) == 0)
                 {
-                    // Assumes a word follows; if the first word is the only word, Substring throws
-                    // because there is no space to skip.
-                    outValue = inValue.Substring(item.Length + 1); // includes the space between
+                    // Math.Min keeps a one-word value inside the string, so "tbl" alone becomes an
+                    // empty string.
+                    outValue = inValue.Substring(Math.Min(inValue.Length, item.Length + 1)); // includes the space between
                     break;
                 }
             }
@@ -280,8 +279,8 @@ namespace DORDEREX.Console
             foreach (var item in UppercaseWords)
             {
                 // The replacement is the list entry itself, so "Id" in the list turns "id" into
-                // "Id", respecting the stored spelling.
-                outValue = Regex.Replace(outValue, item + " ", item + " ", RegexOptions.IgnoreCase);
+                // "Id", respecting the stored spelling. Only whole words match.
+                outValue = Regex.Replace(outValue, "(?<=^| )" + item + " ", item + " ", RegexOptions.IgnoreCase);
             }
             return outValue.TrimEnd();
         }

@@ -15,8 +15,7 @@ namespace DORDEREX.Console
         [Option("pause", Required = false, HelpText = "Pause After Execution.")]
         public bool Pause { get; set; }
 
-        [HelpOption]
-        public string GetUsage()
+        public string GetUsage(ParserResult<Options> result)
         {
             HelpText help = new HelpText()
             {
@@ -26,7 +25,7 @@ namespace DORDEREX.Console
                 AdditionalNewLineAfterOption = true
             };
 
-            help.AddOptions(this);
+            help.AddOptions(result);
 
             return help;
         }

@@ -22,8 +22,12 @@ namespace DORDEREX.Console
             AppDomain.CurrentDomain.SetData("DataDirectory", AssemblyInfoHelper.CommonDataPath);
 
             Options options = new Options();
-            if (Parser.Default.ParseArguments(arguments, options))
+            ParserResult<Options> result = new Parser(settings => settings.HelpWriter = null).ParseArguments<Options>(arguments);
+            result.WithNotParsed(errors => System.Console.WriteLine(options.GetUsage(result)));
+            options.Pause = Array.IndexOf(arguments, "--pause") >= 0;
+            if (result.Tag == ParserResultType.Parsed)
             {
+                options = ((Parsed<Options>)result).Value;
                 System.Console.WriteLine(AssemblyInfoHelper.VersionedProduct);
                 System.Console.WriteLine(String.Format("Copyright (C) {0} {1}", AssemblyInfoHelper.Copyright, AssemblyInfoHelper.Company));
                 System.Console.Write(Environment.NewLine);

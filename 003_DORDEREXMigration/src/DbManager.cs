@@ -1,9 +1,6 @@
 using FluentMigrator.Runner;
-using FluentMigrator.Runner.Announcers;
-using FluentMigrator.Runner.Initialization;
-using FluentMigrator.Runner.Processors;
-using FluentMigrator.Runner.Processors.SqlServer;
 using DORDEREX.Common;
+using Microsoft.Extensions.DependencyInjection;
 using System;
 using System.Configuration;
 using System.Data.SqlClient;
@@ -78,18 +75,15 @@ namespace DORDEREX.Migration
 
             var sqlBuilder = new SqlConnectionStringBuilder { ConnectionString = connectionStringSettings.ConnectionString };
 
-            // The announcer discards all output, so the SQL it shows goes nowhere.
-            var upAnnouncer = new TextWriterAnnouncer(s => { }) { ShowSql = true };
             var asm = Assembly.GetExecutingAssembly();
-            var migrationContext = new RunnerContext(upAnnouncer);
-            var options = new ProcessorOptions { PreviewOnly = false, Timeout = 60 };
-            var factory = new SqlServerCeProcessorFactory();
-            var processor = factory.Create(connectionStringSettings.ConnectionString, upAnnouncer, options);
+            var serviceProvider = new ServiceCollection().AddFluentMigratorCore()
+                .ConfigureRunner(rb => rb.AddSQLite().WithGlobalConnectionString(connectionStringSettings.ConnectionString).ScanIn(asm).For.Migrations())
+                .BuildServiceProvider(false);
 
             // Migrations are found by reflection in this same assembly and are applied in order of
             // their version numbers.
-            var runner = new MigrationRunner(asm, migrationContext, processor);
-            runner.MigrateUp(true);
+            using (var scope = serviceProvider.CreateScope())
+                scope.ServiceProvider.GetRequiredService<IMigrationRunner>().MigrateUp();
         }
 
         #endregion Public Methods
