@@ -4,7 +4,6 @@ using DevExpress.Skins;
 using DevExpress.LookAndFeel;
 using System.Text;
 using DevExpress.UserSkins;
-using DevExpress.Skins.XtraForm;
 
 namespace DORDEREX.UI
 {

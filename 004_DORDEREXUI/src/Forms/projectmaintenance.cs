@@ -82,6 +82,8 @@ namespace DORDEREX.UI.Forms
         //routine to support errorprovider anywhere business logic isn't done in database code
         private bool HasErrors()
         {
+            dxErrorProvider.ClearErrors();
+
             if (string.IsNullOrWhiteSpace(_Project.Description))
             {
                 dxErrorProvider.SetError(this.txtDescription, String.Format
