@@ -102,7 +102,10 @@ namespace DORDEREX.Tests
             var done = new ManualResetEvent(false);
             test.RunWorkerCompleted += (sender, e) => { result = (TestResult)e.Result; done.Set(); };
             test.RunWorkerAsync(project);
-            Assert.True(done.WaitOne(TimeSpan.FromSeconds(30)));
+            // Completion may be posted to the forms' message loop, so it is pumped while waiting.
+            for (int i = 0; i < 3000 && !done.WaitOne(10); i++)
+                System.Windows.Forms.Application.DoEvents();
+            Assert.NotNull(result);
             return result;
         }
 

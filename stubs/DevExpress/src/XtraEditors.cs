@@ -60,6 +60,7 @@ namespace DevExpress.XtraEditors
     public class BaseEdit : UserControl
     {
         private object _editValue;
+        private bool _edited;
 
         public BaseEdit()
         {
@@ -89,8 +90,13 @@ namespace DevExpress.XtraEditors
         /// </summary>
         public bool DoValidate()
         {
-            foreach (Binding binding in this.DataBindings)
-                binding.WriteValue();
+            if (this._edited)
+                foreach (Binding binding in this.DataBindings)
+                {
+                    // Mono's binding turns an empty text into DBNull unless told otherwise.
+                    binding.DataSourceNullValue = null;
+                    binding.WriteValue();
+                }
             return true;
         }
 
@@ -102,6 +108,7 @@ namespace DevExpress.XtraEditors
         protected void SetEditValueFromUser(object value)
         {
             this.EditValue = value;
+            this._edited = true;
             this.DoValidate();
         }
     }
@@ -284,7 +291,7 @@ namespace DevExpress.XtraEditors.DXErrorProvider
     /// </summary>
     public class DXErrorProvider : Component, ISupportInitialize
     {
-        private readonly ErrorProvider _provider = new ErrorProvider();
+        private readonly ErrorProvider _provider = new ErrorProvider { BlinkStyle = ErrorBlinkStyle.NeverBlink };
         private readonly Dictionary<Control, string> _errors = new Dictionary<Control, string>();
 
         public DXErrorProvider(IContainer container) { container.Add(this); }
