@@ -158,10 +158,7 @@ namespace Demo.Domain
         [Fact]
         public void ValidateProjectSetting_NamesTheMissingSettings()
         {
-            var output = new StringWriter();
-            var previous = System.Console.Out;
-            System.Console.SetOut(output);
-            try
+            string output = GenerationTests.Run(() =>
             {
                 var project = new DORDEREXProject(7) { Description = "Shop", DestinationFolder = "/tmp", DatabaseType = "SqlServer", ConnectionString = "x" };
                 Assert.False(project.ValidateProjectSetting());
@@ -169,16 +166,12 @@ namespace Demo.Domain
                 project.Namespace = "Shop.Domain";
                 Assert.True(project.ValidateProjectSetting());
                 Assert.False(new DORDEREXProject(8).ValidateProjectSetting());
-            }
-            finally
-            {
-                System.Console.SetOut(previous);
-            }
+            });
 
             Assert.Equal("Validating Shop...Error!\nInvalid Settings: DatabaseName, Namespace.\n\n"
                 + "Validating Shop...Success!\n\n"
                 + "Validating ProjectPK: 8...Error!\nInvalid Settings: Description, DestinationFolder, DatabaseType, DatabaseName, ConnectionString, Namespace.\n\n",
-                output.ToString().Replace("\r\n", "\n"));
+                output.Replace("\r\n", "\n"));
         }
 
         internal static string RunConsole(string arguments)

@@ -27,7 +27,7 @@ namespace DORDEREX.Tests
             return String.Format("Data Source=127.0.0.1,{0};Initial Catalog={1};User ID=sa;Password=secret;Pooling=false;ConnectRetryCount=0", this._server.Port, database);
         }
 
-        private static string Run(Action action)
+        internal static string Run(Action action)
         {
             var output = new StringWriter();
             var previous = System.Console.Out;
