@@ -49,6 +49,7 @@ namespace DORDEREX.Tests
                 Type(form, "txtDescription", "Shop");
                 Field<BarButtonItem>(form, "iSave").PerformClick();
                 Assert.False(errors.HasErrors);
+                Assert.False(form.Visible);
             }
 
             using (var pbo = new ProjectBusinessObject())
@@ -61,6 +62,22 @@ namespace DORDEREX.Tests
 
             using (var list = new ProjectList())
                 Assert.Equal(1, Field<DataGridView>(list, "grdProjects").Rows.Count);
+        }
+
+        [Fact]
+        public void ProjectMaintenance_CancelAndCloseClosesWithoutSaving()
+        {
+            DataTests.NewDatabase();
+            using (var form = new ProjectMaintenance(null))
+            {
+                form.Show();
+                Type(form, "txtDescription", "Shop");
+                Field<BarButtonItem>(form, "iCancel").PerformClick();
+                Assert.False(form.Visible);
+            }
+
+            using (var pbo = new ProjectBusinessObject())
+                Assert.Empty(pbo.GetAllProjects());
         }
 
         [Fact]

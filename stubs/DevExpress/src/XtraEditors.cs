@@ -65,6 +65,15 @@ namespace DevExpress.XtraEditors
         public BaseEdit()
         {
             this.Size = new Size(100, 20);
+            // Mono's binding writes every editor on validation and turns a null value into DBNull,
+            // which a string property refuses: that cancels validation, and with it every Close.
+            // DoValidate writes the user's edits instead.
+            this.DataBindings.CollectionChanged += (sender, e) =>
+            {
+                Binding binding = e.Element as Binding;
+                if (binding != null)
+                    binding.DataSourceUpdateMode = DataSourceUpdateMode.Never;
+            };
         }
 
         [Bindable(true)]
