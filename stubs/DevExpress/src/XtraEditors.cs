@@ -101,11 +101,7 @@ namespace DevExpress.XtraEditors
         {
             if (this._edited)
                 foreach (Binding binding in this.DataBindings)
-                {
-                    // Mono's binding turns an empty text into DBNull unless told otherwise.
-                    binding.DataSourceNullValue = null;
                     binding.WriteValue();
-                }
             return true;
         }
 
