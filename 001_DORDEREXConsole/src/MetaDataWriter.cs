@@ -375,7 +375,7 @@ namespace DORDEREX.Console
             sb.Append(_IndentProperty +  string.Format("public {0}", propertyType));
 
             // 1.1.0.0 moved to the end because of the StringLength being different between string and non-string data types
-            if (cd.IsNullable && (propertyType != "String"))
+            if (cd.IsNullable && (propertyType != "String") && (propertyType != "Byte[]") && (propertyType != "System.Drawing.Image"))
             {
                 // http://msdn.microsoft.com/en-us/library/ms173224.aspx
                 sb.Append(string.Format("? {0} ", cd.ColumnName));

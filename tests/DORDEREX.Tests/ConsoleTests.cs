@@ -106,6 +106,7 @@ namespace Demo.Domain
             var types = Enum.GetValues(typeof(ColumnType)).Cast<ColumnType>().ToList();
             foreach (var type in types)
                 rows.Column("T", (int)type + 1, type.ToString(), type, false, 10);
+            rows.Column("T", 100, "NullableVarBinary", ColumnType.VarBinary, true).Column("T", 101, "NullableInt", ColumnType.Int, true);
             string text = WriteMetadata(rows.Read().SchemaDefinitions["Db.dbo"].TableDefinitions["Db.dbo.T"]);
 
             Assert.DoesNotContain("???", text);
@@ -117,6 +118,8 @@ namespace Demo.Domain
             Assert.Contains("public Guid UniqueIdentifier ", text);
             Assert.Contains("public String nVarchar ", text);
             Assert.Contains("public System.Drawing.Image Image ", text);
+            Assert.Contains("public Byte[] NullableVarBinary ", text);
+            Assert.Contains("public Int32? NullableInt ", text);
         }
 
         [Fact]

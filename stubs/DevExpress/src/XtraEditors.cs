@@ -19,8 +19,15 @@ namespace DevExpress.XtraEditors
     {
     }
 
+    /// <summary>
+    /// A label that sizes itself to its text, as the designer's labels expect.
+    /// </summary>
     public class LabelControl : Label
     {
+        public LabelControl()
+        {
+            this.AutoSize = true;
+        }
     }
 
     public class SimpleButton : Button
