@@ -137,7 +137,7 @@ namespace DORDEREX.Console
                     }
                 case ColumnType.nVarchar:
                     {
-                        return String.Format(".AsString({0})", this.Size);
+                        return (this.Size == -1) ? ".AsString(Int32.MaxValue)" : String.Format(".AsString({0})", this.Size);
                     }
                 case ColumnType.Numeric:
                     {
@@ -181,7 +181,7 @@ namespace DORDEREX.Console
                     }
                 case ColumnType.VarBinary:
                     {
-                        return String.Format(".AsBinary({0})", this.Size);
+                        return (this.Size == -1) ? ".AsBinary(Int32.MaxValue)" : String.Format(".AsBinary({0})", this.Size);
                     }
                 case ColumnType.VarChar:
                     {

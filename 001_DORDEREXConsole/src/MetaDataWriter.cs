@@ -156,7 +156,7 @@ namespace DORDEREX.Console
                 case ColumnType.DateTime2: return "DateTime";
                 case ColumnType.DateTimeOffset: return "DateTimeOffset";
                 case ColumnType.Decimal: return "Decimal";
-                case ColumnType.DoublePrecision: return "Decimal";
+                case ColumnType.DoublePrecision: return "Double";
                 case ColumnType.Float: return "Double";
                 case ColumnType.Int: return "Int32";
                 case ColumnType.Image: return "System.Drawing.Image"; // Changed from just "Image", because of possible ambiguous conflict with System.Drawing

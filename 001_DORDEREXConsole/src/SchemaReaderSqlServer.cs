@@ -21,7 +21,16 @@ namespace DORDEREX.Console
             // The connection must be open before Execute, because every Process step reuses it.
             _sqlConnection.Open();
 
-            Execute(catalogName);
+            try
+            {
+                Execute(catalogName);
+            }
+            catch
+            {
+                // The caller gets no instance to dispose, so the open connection is closed here.
+                this.Dispose();
+                throw;
+            }
         }
 
         protected override void Dispose(bool disposing)
@@ -58,7 +67,7 @@ namespace DORDEREX.Console
                         ,c.NUMERIC_PRECISION AS NumericPosition
                         ,c.NUMERIC_PRECISION_RADIX AS NumericPrecisionRadix
                         ,c.NUMERIC_SCALE AS NumericScale
-                        ,CAST(COLUMNPROPERTY(OBJECT_ID(c.TABLE_SCHEMA + '.' + c.TABLE_NAME), c.COLUMN_NAME, 'ISIDENTITY') AS BIT) AS IsIdentity
+                        ,CAST(COLUMNPROPERTY(OBJECT_ID(QUOTENAME(c.TABLE_SCHEMA) + '.' + QUOTENAME(c.TABLE_NAME)), c.COLUMN_NAME, 'ISIDENTITY') AS BIT) AS IsIdentity
                     FROM
                         INFORMATION_SCHEMA.COLUMNS c
                     ORDER BY
@@ -105,7 +114,8 @@ namespace DORDEREX.Console
             {
                 sqlCommand.CommandType = CommandType.Text;
                 // The second KEY_COLUMN_USAGE join goes through the referenced unique constraint,
-                // so foreign keys carry the columns they point to; other constraint types get
+                // so foreign keys carry the columns they point to, each key column paired with the
+                // referenced column of the same ordinal position; other constraint types get
                 // NULLs there. Ordering puts primary keys before foreign keys before unique
                 // constraints within each table.
                 sqlCommand.CommandText = @"
@@ -139,6 +149,7 @@ namespace DORDEREX.Console
                             ON rc.UNIQUE_CONSTRAINT_CATALOG = fkcu.CONSTRAINT_CATALOG
                                 AND rc.UNIQUE_CONSTRAINT_SCHEMA = fkcu.CONSTRAINT_SCHEMA
                                 AND rc.UNIQUE_CONSTRAINT_NAME = fkcu.CONSTRAINT_NAME
+                                AND kcu.ORDINAL_POSITION = fkcu.ORDINAL_POSITION
                     ORDER BY
                          tc.CONSTRAINT_CATALOG
                         ,tc.CONSTRAINT_SCHEMA

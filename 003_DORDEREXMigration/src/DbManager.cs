@@ -76,10 +76,9 @@ namespace DORDEREX.Migration
             var sqlBuilder = new SqlConnectionStringBuilder { ConnectionString = connectionStringSettings.ConnectionString };
 
             var asm = Assembly.GetExecutingAssembly();
-            var serviceProvider = new ServiceCollection().AddFluentMigratorCore()
+            using (var serviceProvider = new ServiceCollection().AddFluentMigratorCore()
                 .ConfigureRunner(rb => rb.AddSQLite().WithGlobalConnectionString(connectionStringSettings.ConnectionString).ScanIn(asm).For.Migrations())
-                .BuildServiceProvider(false);
-
+                .BuildServiceProvider(false))
             // Migrations are found by reflection in this same assembly and are applied in order of
             // their version numbers.
             using (var scope = serviceProvider.CreateScope())

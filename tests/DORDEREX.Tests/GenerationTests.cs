@@ -74,6 +74,23 @@ namespace DORDEREX.Tests
             string order = File.ReadAllText(Path.Combine(this._folder, "OrderMeta.cs"));
             Assert.Contains("[DisplayName(\"Customer\")]\n            [Required]\n            public Int32 CustomerFK", order);
             Assert.Contains("public Guid? Token", order);
+
+            // A foreign key of two columns pairs each key column with one referenced column.
+            string keys = Path.Combine(this._folder, "keys");
+            File.WriteAllText(keys + ".xml", "<catalog><database name=\"Keys\"><table schema=\"dbo\" name=\"Shelf\"><column name=\"Room\" type=\"int\" /><column name=\"No\" type=\"int\" />"
+                + "<primaryKey name=\"PK_Shelf\" columns=\"Room, No\" /></table><table schema=\"dbo\" name=\"Book\"><column name=\"Room\" type=\"int\" /><column name=\"No\" type=\"int\" />"
+                + "<foreignKey name=\"FK_Book_Shelf\" columns=\"Room, No\" references=\"dbo.Shelf\" /></table></database></catalog>");
+            using (var server = new TdsServer(keys + ".xml", 0).Start())
+            using (var pbo = new DORDEREX.Data.BusinessObjects.ProjectBusinessObject())
+            {
+                project.Description = "Keys";
+                project.DestinationFolder = keys;
+                project.DatabaseName = "Keys";
+                project.ConnectionString = this.ConnectionString("Keys").Replace("," + this._server.Port + ";", "," + server.Port + ";");
+                pbo.SaveProject(project);
+                Assert.Contains("Total Process: ", Run(() => new DORDEREXProjectSet("Keys").Execute()));
+            }
+            Assert.True(File.Exists(Path.Combine(keys, "BookMeta.cs")));
         }
 
         [Fact]

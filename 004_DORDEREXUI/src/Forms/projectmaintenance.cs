@@ -228,9 +228,16 @@ namespace DORDEREX.UI.Forms
         private void RunNow()
         {
             ProcessStartInfo startInfo = new ProcessStartInfo();
+            string description;
+            using (ProjectBusinessObject boProject = new ProjectBusinessObject())
+            {
+                // The console loads the project by its stored description, so unsaved edits to it
+                // are not passed; a project never saved has no stored row and passes its own.
+                description = (boProject.GetProject(_Project.ProjectPK) ?? _Project).Description;
+            }
             // The project's Description is the value the console gets after --project, so changing
             // a description changes what the console is asked to run. --pause is also passed.
-            startInfo.Arguments = string.Format("--project {0} --pause", QuoteArgument(_Project.Description));
+            startInfo.Arguments = string.Format("--project {0} --pause", QuoteArgument(description));
             startInfo.ErrorDialog = true;
             // Any launch error dialog from the shell is parented to this form.
             startInfo.ErrorDialogParentHandle = this.Handle;
@@ -239,7 +246,8 @@ namespace DORDEREX.UI.Forms
             startInfo.UseShellExecute = true;
             startInfo.WindowStyle = ProcessWindowStyle.Normal;
 
-            Process.Start(startInfo); 
+            // The returned Process only holds a handle to the console, which runs on without it.
+            Process.Start(startInfo)?.Dispose();
         }
         /// <summary>
         /// Quotes one value so the console process reads it back as a single argument under the

@@ -74,7 +74,7 @@ namespace DORDEREX.Stubs.SqlServer
             if (sql.Contains("INFORMATION_SCHEMA.COLUMNS"))
                 return GetColumns(database);
             if (sql.Contains("INFORMATION_SCHEMA.TABLE_CONSTRAINTS"))
-                return GetConstraints(database);
+                return GetConstraints(database, sql.Contains("kcu.ORDINAL_POSITION = fkcu.ORDINAL_POSITION"));
             if (sql.Contains("sys.indexes"))
                 return GetIndexes(database);
             return null;
@@ -133,10 +133,10 @@ namespace DORDEREX.Stubs.SqlServer
         }
 
         /// <summary>
-        /// One row per key column; a foreign key's row is joined to every column of the referenced
-        /// primary key, as the statement's joins ask.
+        /// One row per key column; a foreign key's row is joined to the referenced primary key's
+        /// column of the same ordinal position when the statement's joins ask so, else to every one.
         /// </summary>
-        private static ResultSet GetConstraints(XElement database)
+        private static ResultSet GetConstraints(XElement database, bool byOrdinal)
         {
             var result = new ResultSet("ConstraintCatalogName:NVarChar ConstraintSchemaName:NVarChar ConstraintName:NVarChar ConstraintTableName:NVarChar ConstraintType:NVarChar "
                 + "TableCatalogName:NVarChar TableSchemaName:NVarChar TableTableName:NVarChar TableOrdinalPosition:Int TableColumnName:NVarChar "
@@ -159,7 +159,7 @@ namespace DORDEREX.Stubs.SqlServer
 
                     string[] columns = GetColumnNames(constraint);
                     for (int i = 0; i < columns.Length; i++)
-                        foreach (object[] reference in referenced)
+                        foreach (object[] reference in referenced.Where(x => !byOrdinal || x[3] == null || (int)x[3] == i + 1))
                             result.Rows.Add(new object[] { catalog, schema, (string)constraint.Attribute("name"), name, constraint.Name == "primaryKey" ? "PRIMARY KEY" : constraint.Name == "foreignKey" ? "FOREIGN KEY" : "UNIQUE",
                                 catalog, schema, name, i + 1, columns[i] }.Concat(reference).ToArray());
                 }
