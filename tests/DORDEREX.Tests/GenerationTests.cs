@@ -77,19 +77,13 @@ namespace DORDEREX.Tests
 
             // A foreign key of two columns pairs each key column with one referenced column.
             string keys = Path.Combine(this._folder, "keys");
-            File.WriteAllText(keys + ".xml", "<catalog><database name=\"Keys\"><table schema=\"dbo\" name=\"Shelf\"><column name=\"Room\" type=\"int\" /><column name=\"No\" type=\"int\" />"
-                + "<primaryKey name=\"PK_Shelf\" columns=\"Room, No\" /></table><table schema=\"dbo\" name=\"Book\"><column name=\"Room\" type=\"int\" /><column name=\"No\" type=\"int\" />"
-                + "<foreignKey name=\"FK_Book_Shelf\" columns=\"Room, No\" references=\"dbo.Shelf\" /></table></database></catalog>");
-            using (var server = new TdsServer(keys + ".xml", 0).Start())
+            project.Description = "Keys";
+            project.DestinationFolder = keys;
+            project.DatabaseName = "Keys";
+            project.ConnectionString = this.ConnectionString("Keys");
             using (var pbo = new DORDEREX.Data.BusinessObjects.ProjectBusinessObject())
-            {
-                project.Description = "Keys";
-                project.DestinationFolder = keys;
-                project.DatabaseName = "Keys";
-                project.ConnectionString = this.ConnectionString("Keys").Replace("," + this._server.Port + ";", "," + server.Port + ";");
                 pbo.SaveProject(project);
-                Assert.Contains("Total Process: ", Run(() => new DORDEREXProjectSet("Keys").Execute()));
-            }
+            Assert.Contains("Total Process: ", Run(() => new DORDEREXProjectSet("Keys").Execute()));
             Assert.True(File.Exists(Path.Combine(keys, "BookMeta.cs")));
         }
 
