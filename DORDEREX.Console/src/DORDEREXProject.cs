@@ -59,7 +59,7 @@ namespace DORDEREX.Console
         {
             _eventLogger.LogMessage(String.Format("Processing {0}...", GetProjectDescription()), true);
 
-            DateTime START_TIME = DateTime.Now;
+            DateTime startTime = DateTime.Now;
             bool returnStatus = false;
             try
             {
@@ -68,19 +68,19 @@ namespace DORDEREX.Console
                 DatabaseEngine databaseEngine = (DatabaseEngine)Enum.Parse(typeof(DatabaseEngine), DatabaseType, true);
                 using (var schemaReader = new SchemaReaderSqlServer(ConnectionString, DatabaseName))
                 {
-                    foreach (SchemaDefinition sd_next in schemaReader.CatalogDefinition.SchemaDefinitions.Values.OrderBy(x => x.SchemaName))
+                    foreach (SchemaDefinition sd in schemaReader.CatalogDefinition.SchemaDefinitions.Values.OrderBy(x => x.SchemaName))
                     {
-                        string destinationFolder = GetDestinationFolder(sd_next.SchemaName);
+                        string destinationFolder = GetDestinationFolder(sd.SchemaName);
                         // Does nothing if the folder already exists, so reruns overwrite files in
                         // place.
                         Directory.CreateDirectory(destinationFolder);
 
                         // Only base tables are written, and a table named exactly "VersionInfo" is
                         // skipped. Tables are taken in name order so progress is predictable.
-                        foreach (TableDefinition td_next in sd_next.TableDefinitions.Values.Where(x => x.Type == TableType.BaseTable).Where(x => x.TableName != "VersionInfo").OrderBy(x => x.TableName))
+                        foreach (TableDefinition td in sd.TableDefinitions.Values.Where(x => x.Type == TableType.BaseTable).Where(x => x.TableName != "VersionInfo").OrderBy(x => x.TableName))
                         {
-                            string className = GetClassName(td_next.TableName);
-                            string classFileName = GetClassFileName(destinationFolder, td_next.TableName);
+                            string className = GetClassName(td.TableName);
+                            string classFileName = GetClassFileName(destinationFolder, td.TableName);
 
                             using (var metadataWriter = new MetaDataWriter(classFileName, false) { ClassName = className, Namespace = Namespace })
                             {
@@ -92,14 +92,14 @@ namespace DORDEREX.Console
                                 metadataWriter.RemoveWordsIfFirst = this.RemoveWordsIfFirst.Split(' ').ToList();
                                 metadataWriter.RemoveWordsIfLast = this.RemoveWordsIfLast.Split(' ').ToList();
                                 metadataWriter.UppercaseWords = this.UppercaseWords.Split(' ').ToList();
-                                metadataWriter.Write(td_next);
+                                metadataWriter.Write(td);
                             }
                         }
                     }
                 }
 
                 // Messages are queued by LogMessage and written as a single event by LogEvent.
-                _eventLogger.LogMessage(String.Format("Total Process: {0} Seconds", DateTime.Now.Subtract(START_TIME).TotalSeconds), false);
+                _eventLogger.LogMessage(String.Format("Total Process: {0} Seconds", DateTime.Now.Subtract(startTime).TotalSeconds), false);
                 _eventLogger.LogEvent(_eventLogger.GetMessageFromQueue());
                 returnStatus = true;
             }

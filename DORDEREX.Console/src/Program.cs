@@ -32,8 +32,8 @@ namespace DORDEREX.Console
                 System.Console.WriteLine(String.Format("Copyright (C) {0} {1}", AssemblyInfoHelper.Copyright, AssemblyInfoHelper.Company));
                 System.Console.Write(Environment.NewLine);
 
-                DORDEREXProjectSet mpProjectSet = new DORDEREXProjectSet(options.ProjectDescription);
-                mpProjectSet.Execute();
+                DORDEREXProjectSet projectSet = new DORDEREXProjectSet(options.ProjectDescription);
+                projectSet.Execute();
             }
 
             if (System.Diagnostics.Debugger.IsAttached || options.Pause)

@@ -95,21 +95,21 @@ namespace DORDEREX.Console
         /// <summary>
         /// Rows naming an existing index are merged into it as further details.
         /// </summary>
-        public IndexDefinition AddIndex(IndexSchema isx)
+        public IndexDefinition AddIndex(IndexSchema ixs)
         {
-            this.ValidateCatalogName(isx.CatalogName);
-            this.ValidateSchemaName(isx.SchemaName);
-            this.ValidateTableName(isx.TableName);
+            this.ValidateCatalogName(ixs.CatalogName);
+            this.ValidateSchemaName(ixs.SchemaName);
+            this.ValidateTableName(ixs.TableName);
 
-            string indexKey = BaseDefinition.GetIndexKey(isx.CatalogName, isx.SchemaName, isx.TableName, isx.IndexName);
+            string indexKey = BaseDefinition.GetIndexKey(ixs.CatalogName, ixs.SchemaName, ixs.TableName, ixs.IndexName);
             IndexDefinition indexDefinition;
             if (this.IndexDefinitions.TryGetValue(indexKey, out indexDefinition))
             {
-                indexDefinition.AddIndexDetail(isx);
+                indexDefinition.AddIndexDetail(ixs);
             }
             else
             {
-                indexDefinition = new IndexDefinition(this, isx);
+                indexDefinition = new IndexDefinition(this, ixs);
                 this.IndexDefinitions.Add(indexKey, indexDefinition);
             }
 

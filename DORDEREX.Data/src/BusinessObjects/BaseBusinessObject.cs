@@ -16,9 +16,9 @@ namespace DORDEREX.Data.BusinessObjects
             _ownsContext = true;
         }
 
-        public BaseBusinessObject(dorderexEntities me)
+        public BaseBusinessObject(dorderexEntities context)
         {
-            _db = me;
+            _db = context;
         }
         #endregion
 

@@ -11,8 +11,8 @@ namespace DORDEREX.Data.BusinessObjects
         {
         }
 
-        public DatabaseTypeBusinessObject(dorderexEntities me)
-            : base(me)
+        public DatabaseTypeBusinessObject(dorderexEntities context)
+            : base(context)
         {
         }
         #endregion

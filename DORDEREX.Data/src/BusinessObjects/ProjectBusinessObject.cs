@@ -11,8 +11,8 @@ namespace DORDEREX.Data.BusinessObjects
         {
         }
 
-        public ProjectBusinessObject(dorderexEntities me)
-            : base(me)
+        public ProjectBusinessObject(dorderexEntities context)
+            : base(context)
         {
         }
         #endregion
@@ -38,11 +38,11 @@ namespace DORDEREX.Data.BusinessObjects
             return x;
         }
 
-        public static IEnumerable<ProjectStatusModel> GetProjectStatusList(IEnumerable<Project> ieProjects)
+        public static IEnumerable<ProjectStatusModel> GetProjectStatusList(IEnumerable<Project> projects)
         {
             // ToList runs the query before projecting, so each DatabaseType is read by lazy
             // loading; a project with no loaded DatabaseType throws here.
-            var ie = ieProjects.ToList().Select(p => new ProjectStatusModel
+            var ie = projects.ToList().Select(p => new ProjectStatusModel
             {
                 ProjectPK = p.ProjectPK,
                 Description = p.Description,

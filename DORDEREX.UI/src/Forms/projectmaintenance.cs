@@ -22,13 +22,13 @@ namespace DORDEREX.UI.Forms
         private BindingList<DatabaseType> DatabaseTypeList = new BindingList<DatabaseType>();
 
         #region Constructors
-        public ProjectMaintenance(int? accountPK = null)
+        public ProjectMaintenance(int? projectPK = null)
         {
             // Order matters. _Project must be loaded before the bindings and the error provider
             // use it. The database type list is filled before the lookup is bound, so the stored
             // key can show its description.
             InitializeComponent(); 
-            InitializeData(accountPK);
+            InitializeData(projectPK);
             InitializeControl_DatabaseType();
             InitializeControlsDataBinding();
             InitializeControlsValidation();
@@ -175,10 +175,10 @@ namespace DORDEREX.UI.Forms
         {
             using (DatabaseTypeBusinessObject boDatabaseType = new DatabaseTypeBusinessObject())
             {
-                IList<DatabaseType> iListDatabaseType = boDatabaseType.GetAllDatabaseTypes().ToList();
+                IList<DatabaseType> databaseTypes = boDatabaseType.GetAllDatabaseTypes().ToList();
                 // The field is replaced with a list built from the query result, so the lookup
                 // shows all database types that were returned.
-                DatabaseTypeList = new BindingList<DatabaseType>(iListDatabaseType);
+                DatabaseTypeList = new BindingList<DatabaseType>(databaseTypes);
                 cboDatabaseTypeFK.Properties.DataSource = DatabaseTypeList;
             }
 
