@@ -318,13 +318,13 @@ namespace DORDEREX.Console
         /// <param name="td">The <see cref="TableDefinition"/>.</param>
         protected void WriteClassProperties(TableDefinition td)
         {
-            var index = (short)0;
+            var index = 0;
             // Columns are written in ordinal order, not in dictionary order.
             foreach (var row in td.ColumnDefinitions.Values.OrderBy(x => x.OrdinalPosition))
             {
                 index++;
-                // Comparing a short count to Count marks only the final column, which gets no
-                // blank line after it.
+                // Comparing the count to Count marks only the final column, which gets no blank
+                // line after it.
                 WriteCodeCreateColumn(row, index == td.ColumnDefinitions.Count);
             }
         }

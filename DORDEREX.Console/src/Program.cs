@@ -14,9 +14,8 @@ namespace DORDEREX.Console
         /// </summary>
         private static void Main(string[] arguments)
         {
-            AppDomain currentDomain = AppDomain.CurrentDomain;
             // Registered first so that failures during parsing or setup are still reported.
-            currentDomain.UnhandledException += new UnhandledExceptionEventHandler(ApplicationErrorHandler);
+            AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(ApplicationErrorHandler);
 
             // Lets connection strings that use |DataDirectory| resolve to the common data path.
             AppDomain.CurrentDomain.SetData("DataDirectory", AssemblyInfoHelper.CommonDataPath);

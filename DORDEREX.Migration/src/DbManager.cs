@@ -16,12 +16,6 @@ namespace DORDEREX.Migration
     /// </summary>
     public class DbManager
     {
-        #region Private Fields
-
-        private static Action<string> _errorAction;
-
-        #endregion Private Fields
-
         #region Public Methods
 
         public static void CompactDatabase(string connectionName)
@@ -73,11 +67,8 @@ namespace DORDEREX.Migration
         {
             var connectionStringSettings = ConfigurationManager.ConnectionStrings[connectionName];
 
-            var sqlBuilder = new SqlConnectionStringBuilder { ConnectionString = connectionStringSettings.ConnectionString };
-
-            var asm = Assembly.GetExecutingAssembly();
             using (var serviceProvider = new ServiceCollection().AddFluentMigratorCore()
-                .ConfigureRunner(rb => rb.AddSQLite().WithGlobalConnectionString(connectionStringSettings.ConnectionString).ScanIn(asm).For.Migrations())
+                .ConfigureRunner(rb => rb.AddSQLite().WithGlobalConnectionString(connectionStringSettings.ConnectionString).ScanIn(Assembly.GetExecutingAssembly()).For.Migrations())
                 .BuildServiceProvider(false))
             // Migrations are found by reflection in this same assembly and are applied in order of
             // their version numbers.

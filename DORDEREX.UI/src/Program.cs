@@ -17,10 +17,9 @@ namespace DORDEREX.UI
         {
            
             // add error handling
-            AppDomain currentDomain = AppDomain.CurrentDomain;
             // Registered before any other startup step, so a failure while creating or migrating
             // the database also reaches the handler.
-            currentDomain.UnhandledException +=
+            AppDomain.CurrentDomain.UnhandledException +=
                 new UnhandledExceptionEventHandler(ApplicationErrorHandler);
 
             // Visual styles and text rendering must be set before any control or window is

@@ -22,21 +22,18 @@ namespace DORDEREX.Data.BusinessObjects
         {
             // Inactive is nullable, so "!= true" keeps rows where it is false or null; null counts
             // as active.
-            var ie = _db.DatabaseTypes.Where(dt => dt.Inactive != true).OrderBy(dt => dt.DatabaseTypePK);
-            return ie;
+            return _db.DatabaseTypes.Where(dt => dt.Inactive != true).OrderBy(dt => dt.DatabaseTypePK);
         }
 
         public IEnumerable<DatabaseType> GetAllDatabaseTypes()
         {
-            var ie = _db.DatabaseTypes.OrderBy(dt => dt.DatabaseTypePK);
-            return ie;
+            return _db.DatabaseTypes.OrderBy(dt => dt.DatabaseTypePK);
         }
 
         public DatabaseType GetDatabaseType(int? DatabaseTypePK)
         {
             // Returns null when no row matches or when DatabaseTypePK is null.
-            var x = _db.DatabaseTypes.Where(dt => dt.DatabaseTypePK == DatabaseTypePK).FirstOrDefault();
-            return x;
+            return _db.DatabaseTypes.Where(dt => dt.DatabaseTypePK == DatabaseTypePK).FirstOrDefault();
         }
         #endregion
     }

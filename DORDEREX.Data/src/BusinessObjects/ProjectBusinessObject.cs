@@ -20,58 +20,49 @@ namespace DORDEREX.Data.BusinessObjects
         #region Public Methods
         public void DeleteProject(int? projectPK)
         {
-            // If no project matches, x is null and Remove throws.
-            var x = GetProject(projectPK);
-            _db.Projects.Remove(x);
+            // If no project matches, Remove gets null and throws.
+            _db.Projects.Remove(GetProject(projectPK));
             _db.SaveChanges();
         }
 
         public Project GetProject(int? projectPK)
         {
-            var x = _db.Projects.Where(p => p.ProjectPK == projectPK).FirstOrDefault();
-            return x;
+            return _db.Projects.Where(p => p.ProjectPK == projectPK).FirstOrDefault();
         }
 
         public Project GetProject(string description)
         {
-            var x = _db.Projects.Where(p => p.Description == description).FirstOrDefault();
-            return x;
+            return _db.Projects.Where(p => p.Description == description).FirstOrDefault();
         }
 
         public static IEnumerable<ProjectStatusModel> GetProjectStatusList(IEnumerable<Project> projects)
         {
             // ToList runs the query before projecting, so each DatabaseType is read by lazy
             // loading; a project with no loaded DatabaseType throws here.
-            var ie = projects.ToList().Select(p => new ProjectStatusModel
+            return projects.ToList().Select(p => new ProjectStatusModel
             {
                 ProjectPK = p.ProjectPK,
                 Description = p.Description,
                 DatabaseType = p.DatabaseType.Description,
                 DatabaseName = p.DatabaseName
             });
-
-            return ie;
         }
 
         public IEnumerable<Project> GetAllProjects()
         {
             // Returns a deferred query, so it runs each time it is enumerated and needs the
             // context still open.
-            var ie = _db.Projects.OrderBy(p => p.ProjectPK);
-
-            return ie;
+            return _db.Projects.OrderBy(p => p.ProjectPK);
         }
 
         public static Project NewProject()
         {
             // Only the connection string gets a starting value; it is a template with placeholders
             // to be replaced.
-            var x = new Project
+            return new Project
             {
                 ConnectionString = "data source=ServerName;initial catalog=DatabaseName;integrated security=True;"
             };
-
-            return x;
         }
 
         public void SaveProject(Project p)
@@ -88,11 +79,11 @@ namespace DORDEREX.Data.BusinessObjects
             }
             else
             {
-                var x = GetProject(p.ProjectPK);
-                // Copies p onto the tracked entity, leaving its key untouched; x is null if the
-                // key no longer exists.
-                UpdateProperties(x, p, "ProjectPK");
-                x.UpdatedOn = GetCurrentDateTime();
+                var storedProject = GetProject(p.ProjectPK);
+                // Copies p onto the tracked entity, leaving its key untouched; storedProject is
+                // null if the key no longer exists.
+                UpdateProperties(storedProject, p, "ProjectPK");
+                storedProject.UpdatedOn = GetCurrentDateTime();
             }
 
             _db.SaveChanges();

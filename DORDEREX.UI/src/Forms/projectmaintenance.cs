@@ -175,11 +175,9 @@ namespace DORDEREX.UI.Forms
         {
             using (DatabaseTypeBusinessObject boDatabaseType = new DatabaseTypeBusinessObject())
             {
-                IList<DatabaseType> databaseTypes = boDatabaseType.GetAllDatabaseTypes().ToList();
                 // The field is replaced with a list built from the query result, so the lookup
                 // shows all database types that were returned.
-                DatabaseTypeList = new BindingList<DatabaseType>(databaseTypes);
-                cboDatabaseTypeFK.Properties.DataSource = DatabaseTypeList;
+                DatabaseTypeList = new BindingList<DatabaseType>(boDatabaseType.GetAllDatabaseTypes().ToList());
             }
 
             cboDatabaseTypeFK.Properties.DataSource = DatabaseTypeList;
