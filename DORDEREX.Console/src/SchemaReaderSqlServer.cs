@@ -64,7 +64,7 @@ namespace DORDEREX.Console
                         ,c.DATA_TYPE AS ColumnType
                         ,c.CHARACTER_MAXIMUM_LENGTH AS CharacterMaximumLength
                         ,c.CHARACTER_OCTET_LENGTH AS CharacterOctetLength
-                        ,c.NUMERIC_PRECISION AS NumericPosition
+                        ,c.NUMERIC_PRECISION AS NumericPrecision
                         ,c.NUMERIC_PRECISION_RADIX AS NumericPrecisionRadix
                         ,c.NUMERIC_SCALE AS NumericScale
                         ,CAST(COLUMNPROPERTY(OBJECT_ID(QUOTENAME(c.TABLE_SCHEMA) + '.' + QUOTENAME(c.TABLE_NAME)), c.COLUMN_NAME, 'ISIDENTITY') AS BIT) AS IsIdentity

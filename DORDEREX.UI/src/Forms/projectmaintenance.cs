@@ -347,15 +347,15 @@ namespace DORDEREX.UI.Forms
             {
                 processStatus.Text = "Test Database Settings";
 
-                using (TestDatabaseSettings consoleProject = new TestDatabaseSettings())
+                using (TestDatabaseSettings settingsTest = new TestDatabaseSettings())
                 {
                     // The status dialog's Cancel event is wired to the worker, and the worker's
                     // progress and completion events update the dialog. The handlers are attached
                     // before RunWorkerAsync, so no report is missed.
-                    processStatus.Cancel += consoleProject.Cancel;
-                    consoleProject.ProgressChanged += processStatus.ProgressChanged;
-                    consoleProject.RunWorkerCompleted += processStatus.RunWorkerCompleted;
-                    consoleProject.RunWorkerAsync(_Project);
+                    processStatus.Cancel += settingsTest.Cancel;
+                    settingsTest.ProgressChanged += processStatus.ProgressChanged;
+                    settingsTest.RunWorkerCompleted += processStatus.RunWorkerCompleted;
+                    settingsTest.RunWorkerAsync(_Project);
                 }
 
                 // ShowDialog blocks until the status window closes.
@@ -368,12 +368,12 @@ namespace DORDEREX.UI.Forms
             {
                 processStatus.Text = "Test Project Settings";
 
-                using (TestProjectSettings consoleProject = new TestProjectSettings())
+                using (TestProjectSettings settingsTest = new TestProjectSettings())
                 {
-                    processStatus.Cancel += consoleProject.Cancel;
-                    consoleProject.ProgressChanged += processStatus.ProgressChanged;
-                    consoleProject.RunWorkerCompleted += processStatus.RunWorkerCompleted;
-                    consoleProject.RunWorkerAsync(_Project);
+                    processStatus.Cancel += settingsTest.Cancel;
+                    settingsTest.ProgressChanged += processStatus.ProgressChanged;
+                    settingsTest.RunWorkerCompleted += processStatus.RunWorkerCompleted;
+                    settingsTest.RunWorkerAsync(_Project);
                 }
 
                 processStatus.ShowDialog(this);   

@@ -105,7 +105,7 @@ namespace DORDEREX.Stubs.SqlServer
         private static ResultSet GetColumns(XElement database)
         {
             var result = new ResultSet("CatalogName:NVarChar SchemaName:NVarChar TableName:NVarChar ColumnName:NVarChar OrdinalPosition:Int ColumnDefault:NVarChar IsNullable:NVarChar ColumnType:NVarChar "
-                + "CharacterMaximumLength:Int CharacterOctetLength:Int NumericPosition:TinyInt NumericPrecisionRadix:SmallInt NumericScale:Int IsIdentity:Bit");
+                + "CharacterMaximumLength:Int CharacterOctetLength:Int NumericPrecision:TinyInt NumericPrecisionRadix:SmallInt NumericScale:Int IsIdentity:Bit");
             var precisions = new Dictionary<string, int[]>
             {
                 { "bigint", new[] { 19, 10, 0 } }, { "int", new[] { 10, 10, 0 } }, { "smallint", new[] { 5, 10, 0 } }, { "tinyint", new[] { 3, 10, 0 } },
