@@ -10,7 +10,7 @@ namespace DORDEREX.Console
     {
         public static bool ConvertToBoolean(object o)
         {
-            return (Convert.IsDBNull(o)) ? Convert.ToBoolean(0) : Convert.ToBoolean(o);
+            return (Convert.IsDBNull(o)) ? false : Convert.ToBoolean(o);
         }
 
         public static byte ConvertToByte(object o)

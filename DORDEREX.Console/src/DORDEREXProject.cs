@@ -25,10 +25,6 @@ namespace DORDEREX.Console
 
         public int ProjectPK { get; protected set; }
 
-        #endregion Public Properties
-
-        #region Public Properties
-
         public string Description { get; set; }
 
         public string DestinationFolder { get; set; }

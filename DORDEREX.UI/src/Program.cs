@@ -32,7 +32,7 @@ namespace DORDEREX.UI
             // Takes effect only after form skins are enabled and the bonus skins are registered.
             UserLookAndFeel.Default.SetSkinStyle("DevExpress Style");
 
-            // Delcare application connection location
+            // Declare application connection location
             AppDomain.CurrentDomain.SetData("DataDirectory", Common.AssemblyInfoHelper.CommonDataPath);
             
             // The database must exist before migrations run, and both must finish before the first
