@@ -1,7 +1,6 @@
 using FluentMigrator.Runner;
 using DORDEREX.Common;
 using Microsoft.Extensions.DependencyInjection;
-using System;
 using System.Configuration;
 using System.Data.SqlClient;
 using System.Data.SqlServerCe;
